@@ -56,8 +56,7 @@ public class TerrainGenerate : MonoBehaviour
                         break;
 
                     }else{
-                        // Resetting to false on a miss clears the previous verdict. Loops without
-                        // this reset carry the last true forward.
+                        // Resetting to false on a miss clears the previous verdict.
                         noGenerate = false;
                     }
                 }
@@ -77,6 +76,7 @@ public class TerrainGenerate : MonoBehaviour
                 int whichPoint = UnityEngine.Random.Range(0, 34);
 
                 //Checking if the generation point is already occupied or not
+                noGenerate = false;
                 for (int k = 0; k < checkIfOcuupied.Length; k++)
                 {
                     if(whichPoint == checkIfOcuupied[k])
@@ -101,6 +101,7 @@ public class TerrainGenerate : MonoBehaviour
                 int whichPoint = UnityEngine.Random.Range(0, 34);
 
                 //Checking if the generation point is already occupied or not
+                noGenerate = false;
                 for (int k = 0; k < checkIfOcuupied.Length; k++)
                 {
                     if(whichPoint == checkIfOcuupied[k])
@@ -129,6 +130,7 @@ public class TerrainGenerate : MonoBehaviour
                 int whichPoint = UnityEngine.Random.Range(0, 34);
 
                 //Checking if the generation point is already occupied or not
+                noGenerate = false;
                 for (int k = 0; k < checkIfOcuupied.Length; k++)
                 {
                     if(whichPoint == checkIfOcuupied[k])
@@ -155,6 +157,7 @@ public class TerrainGenerate : MonoBehaviour
                 int whichPoint = UnityEngine.Random.Range(0, 34);
 
                 //Checking if the generation point is already occupied or not
+                noGenerate = false;
                 for (int k = 0; k < checkIfOcuupied.Length; k++)
                 {
                     if(whichPoint == checkIfOcuupied[k])
@@ -210,6 +213,7 @@ public class TerrainGenerate : MonoBehaviour
                 int whichPoint = UnityEngine.Random.Range(0, 34);
 
                 //Checking if the generation point is already occupied or not
+                noGenerate = false;
                 for (int k = 0; k < checkIfOcuupied.Length; k++)
                 {
                     if(whichPoint == checkIfOcuupied[k])
@@ -235,6 +239,7 @@ public class TerrainGenerate : MonoBehaviour
                 int whichPoint = UnityEngine.Random.Range(0, 34);
 
                 //Checking if the generation point is already occupied or not
+                noGenerate = false;
                 for (int k = 0; k < checkIfOcuupied.Length; k++)
                 {
                     if(whichPoint == checkIfOcuupied[k])

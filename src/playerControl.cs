@@ -239,8 +239,7 @@ public class playerControl : MonoBehaviour
                         cameraShake.camShakeFiring();
 
                         Instantiate(fireMuzzle, firePos[2].position, firePos[2].rotation);
-                        // The rifle spawns bullet[1] from its own fire position, firePos[2].
-                        Instantiate(bullet[1], firePos[2].position, firePos[2].rotation);
+                        Instantiate(bullet[2], firePos[2].position, firePos[2].rotation);
 
                         TimeBtwShots = StartTimeBtwShots[2];
 

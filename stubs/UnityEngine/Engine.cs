@@ -77,7 +77,7 @@ namespace UnityEngine
         {
             if (loading)
                 return;
-            foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.awoken))
+            foreach (MonoBehaviour behaviour in Behaviours())
                 if (!behaviour.awoken && behaviour.gameObject.activeInHierarchy)
                 {
                     behaviour.awoken = true;

@@ -222,12 +222,11 @@ public class JobTests
     public void EnemyBulletsWearDownTheHealthIconsUntilGameOver()
     {
         Game();
-        GameObject enemyBullet = Spawner.enemies[1].GetComponent<machineGunEnemy>().bullets;
         Shown<Text>("Kills").text = "4";
         string hit = "";
         for (int health = 14; health >= 0; health--)
         {
-            Drop(enemyBullet, 0, 0);
+            Drop(EnemyBullet, 0, 0);
             hit = Line("");
             Assert.Equal(0, Count("Enemy Bullet(Clone)"));
             Assert.Equal((health + 2) / 3, Enumerable.Range(1, 5).Count(i => hit.Contains("icon Health " + i + "\n")));

@@ -29,6 +29,8 @@ static class Play
     /// <summary>Puts a copy of one of the scene's prefabs into play, as the spawner and the enemies do.</summary>
     public static GameObject Drop(GameObject prefab, float x, float y) => Object.Instantiate(prefab, new Vector3(x, y), Quaternion.identity);
 
+    public static GameObject EnemyBullet => Spawner.enemies[1].GetComponent<machineGunEnemy>().bullets;
+
     public static GameObject[] PickupPrefabs => Spawner.enemies[0].GetComponent<runningEnemy>().pickups;
 
     public static int Health => (int)typeof(playerControl).GetField("health", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Player);

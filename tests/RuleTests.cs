@@ -7,8 +7,6 @@ using static Play;
 /// <summary>The rules, branches and error paths that the jobs rest on.</summary>
 public class RuleTests
 {
-    static GameObject EnemyBullet => Spawner.enemies[1].GetComponent<machineGunEnemy>().bullets;
-
     [Fact]
     public void ReloadTakesNoMoreThanTheReserveAndAnEmptyReserveOnlyClicks()
     {

@@ -6,7 +6,7 @@ public class EnemySpawn : MonoBehaviour
     private float TimeLeftbeforeEnemySpawn;
 
     /// <summary>
-    /// Each step lowers the spawn delay by this amount. Once the delay reaches exactly 0 it stops
+    /// Each step lowers the spawn delay by this amount. Once the delay reaches 0 or less it stops
     /// being reduced.
     /// </summary>
     public float reduceSpawnTimeBy; //Should be HIGHER than greater than additionOfKillsDifficulty
@@ -38,7 +38,7 @@ public class EnemySpawn : MonoBehaviour
     void Update()
     {
         //Slowly reducing enemy spawn time
-        if (howManySpawnedSoFar > reduceSpawnTimeAfterEveryDASHspawn && startTimeBeforeEnemySPawn != 0)
+        if (howManySpawnedSoFar > reduceSpawnTimeAfterEveryDASHspawn && startTimeBeforeEnemySPawn > 0)
         {
                 startTimeBeforeEnemySPawn -= reduceSpawnTimeBy;
                 // Resetting the countdown here restarts the wait with the shorter delay.

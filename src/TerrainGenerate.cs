@@ -42,7 +42,7 @@ public class TerrainGenerate : MonoBehaviour
         if (pattern == 0)
         {
             //First part of map contains trees
-            for (int i = 0; i <= noOfTrees; i++)
+            for (int i = 0; i < noOfTrees; i++)
             {
                 // The upper bound is exclusive, so this picks points 0 to 33.
                 int whichPoint = UnityEngine.Random.Range(0, 34);
@@ -71,7 +71,7 @@ public class TerrainGenerate : MonoBehaviour
             }
 
             //Next part of map contains rocks
-            for (int i = 0; i <= noOfRocks; i++)
+            for (int i = 0; i < noOfRocks; i++)
             {
                 int whichPoint = UnityEngine.Random.Range(0, 34);
 
@@ -96,7 +96,7 @@ public class TerrainGenerate : MonoBehaviour
             }
 
             //Next part of map contains palm trees
-            for (int i = 0; i <= noOfPalm; i++)
+            for (int i = 0; i < noOfPalm; i++)
             {
                 int whichPoint = UnityEngine.Random.Range(0, 34);
 
@@ -125,7 +125,7 @@ public class TerrainGenerate : MonoBehaviour
         if (pattern == 1)
         {
             //First part of map contains palm trees
-            for (int i = 0; i <= noOfPalm; i++)
+            for (int i = 0; i < noOfPalm; i++)
             {
                 int whichPoint = UnityEngine.Random.Range(0, 34);
 
@@ -152,7 +152,7 @@ public class TerrainGenerate : MonoBehaviour
 
 
             //Next part of map contains rocks
-            for (int i = 0; i <= noOfRocks; i++)
+            for (int i = 0; i < noOfRocks; i++)
             {
                 int whichPoint = UnityEngine.Random.Range(0, 34);
 
@@ -177,7 +177,7 @@ public class TerrainGenerate : MonoBehaviour
             }
 
             //Next part of map contains trees
-            for (int i = 0; i <= noOfTrees; i++)
+            for (int i = 0; i < noOfTrees; i++)
             {
                 int whichPoint = UnityEngine.Random.Range(0, 34);
 
@@ -208,7 +208,7 @@ public class TerrainGenerate : MonoBehaviour
         if (pattern == 2)
         {
             //First part of map contains rocks
-            for (int i = 0; i <= noOfRocks; i++)
+            for (int i = 0; i < noOfRocks; i++)
             {
                 int whichPoint = UnityEngine.Random.Range(0, 34);
 
@@ -234,7 +234,7 @@ public class TerrainGenerate : MonoBehaviour
             
 
             //NextPart of map part of map contains palm trees
-            for (int i = 0; i <= noOfPalm; i++)
+            for (int i = 0; i < noOfPalm; i++)
             {
                 int whichPoint = UnityEngine.Random.Range(0, 34);
 
@@ -262,7 +262,7 @@ public class TerrainGenerate : MonoBehaviour
 
             
         //Next part of map part of map contains trees
-            for (int i = 0; i <= noOfTrees; i++)
+            for (int i = 0; i < noOfTrees; i++)
             {
                 int whichPoint = UnityEngine.Random.Range(0, 34);
 

@@ -306,7 +306,7 @@ public class playerControl : MonoBehaviour
             movement = new Vector2(x, y);
 
             //move
-            rb.velocity = movement * speed;
+            rb.velocity = movement;
         }
         else
         {

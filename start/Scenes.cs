@@ -61,7 +61,7 @@ public static class Scenes
         player.AddComponent<Animator>();
         player.AddComponent<Rigidbody2D>();
         var control = player.AddComponent<playerControl>();
-        control.speed = 2;
+        control.speed = 4;
         control.bullet = new[] { NewBullet("Pistol Bullet", "bullet", 10), NewBullet("Machine Gun Bullet", "bullet", 12), NewBullet("Rifle Bullet", "bullet", 15) };
         control.firePos = new[] { 0.8f, 0.9f, 1f }.Select(y => NewPoint("Fire Position", 0, y, player.transform)).ToArray();
         control.StartTimeBtwShots = new[] { 0.4f, 0.1f, 0.6f };

@@ -71,7 +71,7 @@ public class JobTests
             var taken = new HashSet<int>();
             var expected = new List<string>();
             foreach (var (kind, count) in kinds)
-                for (int i = 0; i <= count; i++)
+                for (int i = 0; i < count; i++)
                 {
                     int point = UnityEngine.Random.Range(0, 34);
                     if (taken.Add(point))

@@ -117,7 +117,7 @@ public class machineGunEnemy : MonoBehaviour
             {
                 // Throws if the kill counter text is not an integer.
                 int kills =  System.Convert.ToInt32(totalKills.text);
-                totalKills.text = string.Empty + (kills + 1);
+                totalKills.text = (kills + 1).ToString();
 
                 anim.SetTrigger("Dead");//perform dead animation
                 // Disabling the collider also stops further bullet hits, so the kill is only

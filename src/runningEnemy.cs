@@ -53,7 +53,7 @@ public class runningEnemy : MonoBehaviour
         if (col.gameObject.CompareTag("Player"))//if the enemy touches the player, it explodes
         {
             int kills =  System.Convert.ToInt32(totalKills.text);
-            totalKills.text = string.Empty + (kills + 1);
+            totalKills.text = (kills + 1).ToString();
             // Destroy takes effect at the end of the frame, so the calls below still run and use
             // this transform for the blast position.
             Destroy(gameObject);
@@ -71,7 +71,7 @@ public class runningEnemy : MonoBehaviour
             if (health <= 0)
             {
                 int kills =  System.Convert.ToInt32(totalKills.text);
-                totalKills.text = string.Empty + (kills + 1);
+                totalKills.text = (kills + 1).ToString();
                 // Disabling the collider stops both later bullet hits and the contact explosion,
                 // so a dead enemy cannot blow up.
                 GetComponent<BoxCollider2D>().enabled=false;

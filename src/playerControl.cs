@@ -311,8 +311,7 @@ public class playerControl : MonoBehaviour
         else
         {
             rb.velocity = new Vector2(0, 0);
-            // Multiplying by zero gives Euler(0,0,0), the identity rotation.
-            transform.rotation = Quaternion.Euler(transform.rotation.x * 0, transform.rotation.y * 0, transform.rotation.z * 0);
+            transform.rotation = Quaternion.identity;
         }
 
     }

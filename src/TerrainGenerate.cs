@@ -28,7 +28,7 @@ public class TerrainGenerate : MonoBehaviour
     void Start()
     {
 
-        //filling up all the intelligetntArray with a default value outside 0-34(no of genaretion points-1)
+        //filling up all of checkIfOcuupied with a default value outside 0-34(no of genaretion points-1)
         for (int k = 0; k < checkIfOcuupied.Length; k++)
         {
             // -1 marks an empty slot, since no point index can equal it.

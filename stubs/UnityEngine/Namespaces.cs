@@ -23,7 +23,7 @@ namespace UnityEngine.SceneManagement
 namespace UnityEngine.Audio
 {
     // Sound.cs names this namespace; nothing in it is called.
-    internal static class Mixing
+    internal class AudioMixer
     {
     }
 }

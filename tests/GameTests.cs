@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-/// <summary>One test for each job of the game, played through the scenes as the start program builds them.</summary>
-public class JobTests
+/// <summary>One test for each thing the game does, played through the scenes as the start program builds them.</summary>
+public class GameTests
 {
     [Fact]
     public void MainMenuPlaysItsMusicAndItsButtonsWork()
